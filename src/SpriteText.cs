@@ -152,7 +152,7 @@ public class SpriteText : MonoBehaviour {
 		
 		SpriteCharacter ch = textures[usableLetters.IndexOf(_text[to])];
 		dd2 = ch;
-		int outVal = (int) (outputs[outputs.Length - 1 - from].pixelInset.x + outputs[outputs.Length - 1 - from].pixelInset.width - ch.whiteSpaceRight - (outputs[outputs.Length -1 - to].pixelInset.x + ch2.whiteSpaceLeft));
+		int outVal = (int) (outputs[outputs.Length - 1 - from].pixelInset.x + outputs[outputs.Length - 1 - from].pixelInset.width - ch2.whiteSpaceRight - (outputs[outputs.Length -1 - to].pixelInset.x + ch.whiteSpaceLeft));
 		
 		return outVal;
 	}
@@ -244,7 +244,7 @@ public class SpriteCharacter {
 				if (t.GetPixel(x,y).a == 0) {
 					continue;
 				}
-				whiteSpaceLeft = x - 1;
+				whiteSpaceLeft = x;
 			}
 			x ++;
 			if (whiteSpaceLeft != -1) break;

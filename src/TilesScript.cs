@@ -477,7 +477,7 @@ public class TilesScript : MonoBehaviour
 						// On a mismatch the old selection loses its highlight and this tile
 						// becomes the new selection, so a wrong pick never leaves nothing
 						// selected.
-						string mytag2 = GameGUI.selectedtile.name.Substring (0, GameGUI.selectedtile.name.Length - 2);
+						mytag2 = GameGUI.selectedtile.name.Substring (0, GameGUI.selectedtile.name.Length - 2);
 
 						if (GameGUI.globalChapter < 6) {
 							mytag2 = GameGUI.selectedtile.name;

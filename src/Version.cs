@@ -1,0 +1,7 @@
+/// <summary>
+/// The free version shows ads; the paid one does not.
+/// </summary>
+public enum Version {
+	free,
+	paid
+}
