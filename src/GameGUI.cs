@@ -56,7 +56,7 @@ public class GameGUI : MonoBehaviour {
 
 	// Pairs matched.
 	public int score;
-	public float doubleClickTimer;
+	private float doubleClickTimer;
 	private List<GameObject> openTiles = new List<GameObject> ();
 
 	void Awake () {
@@ -92,7 +92,6 @@ public class GameGUI : MonoBehaviour {
 	}
 
 	void Update () {
-		doubleClickTimer += Time.deltaTime;
 		hideAfterDelay (ref showingBambooEffect, ref hideBambooDelayTime, bamboohideeffect1, bamboohideeffect2);
 		hideAfterDelay (ref showingCharacterEffect, ref hideCharacterDelayTime, characterhideeffect1, characterhideeffect2);
 		hideAfterDelay (ref showingCircleEffect, ref hideCircleDelayTime, circlehideeffect1, circlehideeffect2);
