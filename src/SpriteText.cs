@@ -141,12 +141,22 @@ public class SpriteText : MonoBehaviour {
 	}
 
 	private int GetTextWidth (int from, int to) {
-		if (from == to) {
-			// A line of one character is given a width of spriteHeight rather than its measured
-			// width.
-			return spriteHeight;	
+		// Characters without a glyph (spaces, newlines) at either end of the line take no width,
+		// and a line with no glyph at all has none.
+		while (from >= to && usableLetters.IndexOf(_text[from]) < 0) {
+			from--;
 		}
-		// Characters missing from usableLetters give IndexOf -1, which indexes out of range here.
+		while (to < from && usableLetters.IndexOf(_text[to]) < 0) {
+			to++;
+		}
+		if (from < to) {
+			return 0;
+		}
+		if (from == to) {
+			// A line of one glyph is given the width of a whole cell rather than its measured
+			// width.
+			return spriteWidth;	
+		}
 		SpriteCharacter ch2 = textures[usableLetters.IndexOf(_text[from])];
 		dd1 = ch2;
 		
@@ -173,6 +183,7 @@ public class SpriteText : MonoBehaviour {
 					// because lines are laid out from the last one.
 					pointer.y -= (textAlign == TextAlign.left) ? (spriteHeight * lineHeight) : -(spriteHeight * lineHeight);
 					pointer.x = position.x;
+					outputs[num].texture = null;
 
 					return;
 				}
@@ -193,7 +204,7 @@ public class SpriteText : MonoBehaviour {
 
 		Rect val1;
 		if (textAlign == TextAlign.left) {
-			val1 = new Rect(pointer.x + (fontSpacing - ch.whiteSpaceLeft) * customScale, pointer.y, spriteWidth, spriteHeight * customScale);
+			val1 = new Rect(pointer.x + (fontSpacing - ch.whiteSpaceLeft) * customScale, pointer.y, spriteWidth * customScale, spriteHeight * customScale);
 		} else {
 			val1 = new Rect (pointer.x - (spriteWidth - (fontSpacing + ch.whiteSpaceRight)) * customScale, pointer.y, spriteWidth * customScale, spriteHeight * customScale);
 		}
@@ -207,9 +218,8 @@ public class SpriteText : MonoBehaviour {
 	private void RebuildTextRenderCache(int textLength) {
 		if (outputs.Length > 0) {
 			for (int i = 0; i < outputs.Length; i++) {
-				// Destroys the components, not their GameObjects, so old child objects stay in the
-				// scene.
-				DestroyImmediate(outputs[i]);
+				// Destroys the old child objects with their components.
+				DestroyImmediate(outputs[i].gameObject);
 			}
 		}
 		
@@ -254,10 +264,12 @@ public class SpriteCharacter {
 			whiteSpaceLeft = 0;
 		}
 		
-		for (y = 0; y < t.height; y ++) {
-			if (t.GetPixel(x,y).a > 0) {
-				y --;
-				x ++;
+		// x ends one past the last column with ink, so the right margin counts only blank columns.
+		for (int col = x; col < t.width; col ++) {
+			for (y = 0; y < t.height; y ++) {
+				if (t.GetPixel(col,y).a > 0) {
+					x = col + 1;
+				}
 			}
 		}
 		

@@ -145,7 +145,7 @@ public class TilesScript : MonoBehaviour
 			if (!GameGUI.gameGui.isTileOpen2d (this.gameObject)) {
 				SoundEffect.Play (Sound.sleeping);
 				Vector3 pos = getGameObjectPosition ();
-				Instantiate (GameGUI.gameGui.sleepEffect, pos, new Quaternion (0f, 0f, 0f, 0f));
+				Instantiate (GameGUI.gameGui.sleepEffect, pos, new Quaternion (0f, 0f, 0f, 1f));
 				GameGUI.sleepingCounter += 1;
 			} else {
 				wasClicked = true;
@@ -485,7 +485,7 @@ public class TilesScript : MonoBehaviour
 
 						if (GameGUI.globalChapter > 5) {
 							if (mytag2.IndexOf ("character") > 0) {
-								GameGUI.selectedtile.GetComponent<Renderer> ().material.color = this.originalColor;
+								GameGUI.selectedtile.GetComponent<Renderer> ().material.color = GameGUI.selectedtile.GetComponent<TilesScript> ().originalColor;
 							} else {
 								GameGUI.selectedtile.GetComponent<Renderer> ().material.color = Color.white;
 							} 

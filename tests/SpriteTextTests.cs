@@ -36,8 +36,14 @@ public class SpriteTextTests {
 
 	[Fact]
 	public void LeftTextTakesEachCharactersCellAndAdvancesByItsInk () {
-		Text (SpriteText.TextAlign.left, "ab c\nd");
+		SpriteText spriteText = Text (SpriteText.TextAlign.left, "ab c\nd");
 		Assert.Equal (new[] { (-1f, 0f), (0f, 0f), (10f, 0f), (-1f, -8f) }, Glyphs ());
+		// A newline's slot shows nothing, even where a glyph stood before.
+		spriteText.text = "a\nb";
+		Assert.Equal (new[] { (-1f, 0f), (-1f, -8f) }, Glyphs ());
+		spriteText.customScale = 2f;
+		spriteText.text = "a";
+		Assert.Equal (new Rect (-2f, 0f, 16f, 16f), Host.sceneObjects.Select (g => g.GetComponent<GUITexture> ()).Single (g => g != null && g.texture != null).pixelInset);
 	}
 
 	[Fact]
@@ -46,6 +52,9 @@ public class SpriteTextTests {
 		Assert.Equal (new[] { (-5f, 0f), (-2f, 8f) }, Glyphs ());
 		Text (SpriteText.TextAlign.center, "ad");
 		Assert.Equal (new[] { (-3f, 0f), (-4f, 0f) }, Glyphs ());
+		// A leading space, an empty line and a closing newline take no width.
+		Text (SpriteText.TextAlign.center, " ab\n\nd\n");
+		Assert.Equal (new[] { (-1f, 8f), (-2f, 24f), (-3f, 24f) }, Glyphs ());
 	}
 
 	[Fact]
@@ -65,5 +74,15 @@ public class SpriteTextTests {
 		glyph.SetPixels (pixels);
 		SpriteCharacter thin = new SpriteCharacter (glyph);
 		Assert.Equal ((0, 7), (thin.whiteSpaceLeft, thin.whiteSpaceRight));
+		// Strokes apart, then a bar from edge to edge.
+		pixels = new Color[64];
+		pixels[1] = pixels[5] = Color.white;
+		glyph.SetPixels (pixels);
+		SpriteCharacter apart = new SpriteCharacter (glyph);
+		Assert.Equal ((1, 2), (apart.whiteSpaceLeft, apart.whiteSpaceRight));
+		Array.Fill (pixels, Color.white, 0, 8);
+		glyph.SetPixels (pixels);
+		SpriteCharacter bar = new SpriteCharacter (glyph);
+		Assert.Equal ((0, 0), (bar.whiteSpaceLeft, bar.whiteSpaceRight));
 	}
 }
