@@ -46,7 +46,7 @@ public class AmazonAds : MonoBehaviour {
 		placement.HorizontalAlign = HorizontalAlign.CENTER;
 		placement.AdFit = AdFit.FIT_AD_SIZE;
 		Ad bannerad = mobileAds.CreateFloatingBannerAd(placement); 
-		LoadingStarted loadingStarted = mobileAds.LoadAndShowFloatingBannerAd(bannerad);
+		mobileAds.LoadAndShowFloatingBannerAd(bannerad);
 	}
 
 	public static void CreateInterstitialAd()

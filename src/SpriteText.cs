@@ -93,38 +93,37 @@ public class SpriteText : MonoBehaviour {
 			return _text;
 		}
 		set {
-			string newVal = value;
-			_text = newVal;
+			_text = value;
 			pointer = new Vector2(position.x, position.y);
 
 			// The cache only grows. Shorter text reuses the existing slots and clears the unused
 			// ones through SetCharacter.
-			if (newVal.Length > outputs.Length) {
-				RebuildTextRenderCache(newVal.Length);
+			if (value.Length > outputs.Length) {
+				RebuildTextRenderCache(value.Length);
 			}
 
 			switch (textAlign) {
 			case TextAlign.left :
 				for (int i = 0; i < outputs.Length; i++) {
-					SetCharacter(newVal, i);
+					SetCharacter(value, i);
 				}
 				break;
 			default :
 				// Non-left modes place the last character first and move the pointer leftwards
 				// from position.
 				for (int i = outputs.Length - 1; i >= 0; i--) {
-					SetCharacter(newVal, i);
+					SetCharacter(value, i);
 				}
 				break;
 			}
 			
 			if (textAlign == TextAlign.center) {
 				//оказывается в случае textAlign center idCount означает прогресс
-				int idCount = newVal.Length - 1;
+				int idCount = value.Length - 1;
 				// Walks line by line from the end, measures each line's width and shifts its
 				// glyphs right by half of that width.
-				for (int i = newVal.Length - 1 ; i >= 0; i--) {
-					if (newVal[i] == '\n' || i == 0) {
+				for (int i = value.Length - 1 ; i >= 0; i--) {
+					if (value[i] == '\n' || i == 0) {
 						if (i == 0) {
 							i--;
 						}
@@ -162,9 +161,7 @@ public class SpriteText : MonoBehaviour {
 		
 		SpriteCharacter ch = textures[usableLetters.IndexOf(_text[to])];
 		dd2 = ch;
-		int outVal = (int) (outputs[outputs.Length - 1 - from].pixelInset.x + outputs[outputs.Length - 1 - from].pixelInset.width - ch2.whiteSpaceRight - (outputs[outputs.Length -1 - to].pixelInset.x + ch.whiteSpaceLeft));
-		
-		return outVal;
+		return (int) (outputs[outputs.Length - 1 - from].pixelInset.x + outputs[outputs.Length - 1 - from].pixelInset.width - ch2.whiteSpaceRight - (outputs[outputs.Length -1 - to].pixelInset.x + ch.whiteSpaceLeft));
 	}
 	
 	private void SetCharacter(string val, int charNum) {
@@ -193,7 +190,7 @@ public class SpriteText : MonoBehaviour {
 			return;
 		}
 
-		outputs[num].texture = (ch != null) ? ch.texture as Texture : null;
+		outputs[num].texture = (ch != null) ? ch.texture : null;
 		if (ch == null) {
 			// Unknown characters such as space leave no glyph and advance the pointer by a full
 			// cell plus spaceSpacing.

@@ -552,9 +552,7 @@ public class TilesScript : MonoBehaviour
 			// EffectCamera, so the point is carried between the two through screen space.
 			Vector3 vec = GameObject.Find ("GameCamera").GetComponent<Camera> ().WorldToScreenPoint (gameObject.transform.position);
 			vec.z = 4f; // Set this to be the distance you want the object to be placed in front of the camera.
-			Vector3 transVec = GameObject.Find ("EffectCamera").GetComponent<Camera> ().ScreenToWorldPoint (vec);
-			
-			return transVec;
+			return GameObject.Find ("EffectCamera").GetComponent<Camera> ().ScreenToWorldPoint (vec);
 		}
 	}
 	
@@ -579,9 +577,7 @@ public class TilesScript : MonoBehaviour
 			// when this is called.
 			Vector3 vec = GameObject.Find ("GameCamera").GetComponent<Camera> ().WorldToScreenPoint (GameGUI.selectedtile.transform.position);
 			vec.z = 4f; // Set this to be the distance you want the object to be placed in front of the camera.
-			Vector3 transVec = GameObject.Find ("EffectCamera").GetComponent<Camera> ().ScreenToWorldPoint (vec);
-
-			return transVec;
+			return GameObject.Find ("EffectCamera").GetComponent<Camera> ().ScreenToWorldPoint (vec);
 		}
 	}
 	
@@ -617,10 +613,7 @@ public class TilesScript : MonoBehaviour
 	private void CheckBambooFlushAch (string tile)
 	{
 
-		string s = tile;
-		s = s.Substring (s.Length - 1);
-
-		int i = int.Parse (s);
+		int i = int.Parse (tile.Substring (tile.Length - 1));
 		
 		if (i == GameGUI.bambooCounter) {		
 			GameGUI.bambooCounter += 1;
@@ -641,10 +634,7 @@ public class TilesScript : MonoBehaviour
 	private void  CheckCircleFlushAch (string tile)
 	{
 		
-		string s = tile;
-		s = s.Substring (s.Length - 1);
-		
-		int i = int.Parse (s);
+		int i = int.Parse (tile.Substring (tile.Length - 1));
 		
 		if (i == GameGUI.circleCounter) {
 			
