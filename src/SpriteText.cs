@@ -156,12 +156,12 @@ public class SpriteText : MonoBehaviour {
 			// width.
 			return spriteWidth;	
 		}
-		SpriteCharacter ch2 = textures[usableLetters.IndexOf(_text[from])];
-		dd1 = ch2;
+		SpriteCharacter last = textures[usableLetters.IndexOf(_text[from])];
+		dd1 = last;
 		
-		SpriteCharacter ch = textures[usableLetters.IndexOf(_text[to])];
-		dd2 = ch;
-		return (int) (outputs[outputs.Length - 1 - from].pixelInset.x + outputs[outputs.Length - 1 - from].pixelInset.width - ch2.whiteSpaceRight - (outputs[outputs.Length -1 - to].pixelInset.x + ch.whiteSpaceLeft));
+		SpriteCharacter first = textures[usableLetters.IndexOf(_text[to])];
+		dd2 = first;
+		return (int) (outputs[outputs.Length - 1 - from].pixelInset.x + outputs[outputs.Length - 1 - from].pixelInset.width - last.whiteSpaceRight - (outputs[outputs.Length -1 - to].pixelInset.x + first.whiteSpaceLeft));
 	}
 	
 	private void SetCharacter(string val, int charNum) {
@@ -199,16 +199,16 @@ public class SpriteText : MonoBehaviour {
 			return;
 		}
 
-		Rect val1;
+		Rect glyphRect;
 		if (textAlign == TextAlign.left) {
-			val1 = new Rect(pointer.x + (fontSpacing - ch.whiteSpaceLeft) * customScale, pointer.y, spriteWidth * customScale, spriteHeight * customScale);
+			glyphRect = new Rect(pointer.x + (fontSpacing - ch.whiteSpaceLeft) * customScale, pointer.y, spriteWidth * customScale, spriteHeight * customScale);
 		} else {
-			val1 = new Rect (pointer.x - (spriteWidth - (fontSpacing + ch.whiteSpaceRight)) * customScale, pointer.y, spriteWidth * customScale, spriteHeight * customScale);
+			glyphRect = new Rect (pointer.x - (spriteWidth - (fontSpacing + ch.whiteSpaceRight)) * customScale, pointer.y, spriteWidth * customScale, spriteHeight * customScale);
 		}
-		outputs[num].pixelInset = val1;
+		outputs[num].pixelInset = glyphRect;
 		// The pointer advance trims the glyph's transparent side margin, so letters sit closer
 		// than whole cells.
-		pointer.x = (textAlign == TextAlign.left) ? (val1.x + (spriteWidth - ch.whiteSpaceRight) * customScale) : (val1.x + ch.whiteSpaceLeft * customScale);
+		pointer.x = (textAlign == TextAlign.left) ? (glyphRect.x + (spriteWidth - ch.whiteSpaceRight) * customScale) : (glyphRect.x + ch.whiteSpaceLeft * customScale);
 		
 	}
 

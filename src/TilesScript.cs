@@ -172,13 +172,13 @@ public class TilesScript : MonoBehaviour
 					// Trims the last two characters of the selected tile's name to compare it with
 					// mytag. This runs before the chapter check, so the selected name needs at
 					// least two characters even in chapters below 6.
-					string mytag2 = GameGUI.selectedtile.name.Substring (0, GameGUI.selectedtile.name.Length - 2);
+					string selectedTag = GameGUI.selectedtile.name.Substring (0, GameGUI.selectedtile.name.Length - 2);
 
 					if (GameGUI.globalChapter < 6) {
-						mytag2 = GameGUI.selectedtile.name;
+						selectedTag = GameGUI.selectedtile.name;
 					}
 
-					if (mytag.Equals (mytag2)) {	
+					if (mytag.Equals (selectedTag)) {	
 						GameGUI.selectedeffect.SetActive (false);
 						GameGUI.selectedeffect2.SetActive (false);
 						if (GameGUI.globalChapter > 5) {
@@ -241,12 +241,12 @@ public class TilesScript : MonoBehaviour
 								}
 
 								//setting last tile matched
-								GameGUI.lastTileMatched = mytag2;
+								GameGUI.lastTileMatched = selectedTag;
 
                                 // Achievement checks run only for these two platform values.
                                 if (GamePlay.androidversion == AndroidVersion.none || GamePlay.androidversion == AndroidVersion.amazon)
                                 {
-                                    CheckBambooFlushAch(mytag2);
+                                    CheckBambooFlushAch(selectedTag);
                                 }
 							}
 
@@ -263,7 +263,7 @@ public class TilesScript : MonoBehaviour
 								GameGUI.hideCharacterDelayTime = 0f;
 
 								//setting last tile matched
-								GameGUI.lastTileMatched = mytag2;
+								GameGUI.lastTileMatched = selectedTag;
 
 								SoundEffect.Play (Sound.character);
 
@@ -284,11 +284,11 @@ public class TilesScript : MonoBehaviour
 								SoundEffect.Play (Sound.othermatch);
 
 								//setting last tile matched
-								GameGUI.lastTileMatched = mytag2;
+								GameGUI.lastTileMatched = selectedTag;
 
                                 if (GamePlay.androidversion == AndroidVersion.none || GamePlay.androidversion == AndroidVersion.amazon)
                                 {
-                                    CheckCircleFlushAch(mytag2);
+                                    CheckCircleFlushAch(selectedTag);
                                 }
 							}
 
@@ -307,18 +307,18 @@ public class TilesScript : MonoBehaviour
 								// Compare before lastTileMatched is overwritten below. Any
 								// different match breaks the run, so all three counters restart at
 								// zero.
-								if (GameGUI.lastTileMatched != mytag2) {
+								if (GameGUI.lastTileMatched != selectedTag) {
 									GameGUI.greenDragonCounter = 0;
 									GameGUI.redDragonCounter = 0;
 									GameGUI.blackDragonCounter = 0;
 								}
 
 								//setting last tile matched
-								GameGUI.lastTileMatched = mytag2;
+								GameGUI.lastTileMatched = selectedTag;
 
                                 if (GamePlay.androidversion == AndroidVersion.none || GamePlay.androidversion == AndroidVersion.amazon)
                                 {
-                                    checkLastTileMatched(mytag2);
+                                    checkLastTileMatched(selectedTag);
                                 }
 
 								if (mytag.IndexOf ("dog") > 0) {
@@ -342,11 +342,11 @@ public class TilesScript : MonoBehaviour
 								SoundEffect.Play (Sound.character);
 
 								//setting last tile matched
-								GameGUI.lastTileMatched = mytag2;
+								GameGUI.lastTileMatched = selectedTag;
 
                                 if (GamePlay.androidversion == AndroidVersion.none || GamePlay.androidversion == AndroidVersion.amazon)
                                 {
-                                    CheckBambooFlushAch(mytag2);
+                                    CheckBambooFlushAch(selectedTag);
                                 }
 							}
 							
@@ -354,18 +354,18 @@ public class TilesScript : MonoBehaviour
 								Instantiate (GameGUI.gameGui.dragonEffect, pos, new Quaternion (0f, 180f, 0f, 0f));
 								Instantiate (GameGUI.gameGui.dragonEffect, pos2, new Quaternion (0f, 180f, 0f, 0f));
 
-								if (GameGUI.lastTileMatched != mytag2) {
+								if (GameGUI.lastTileMatched != selectedTag) {
 									GameGUI.greenDragonCounter = 0;
 									GameGUI.redDragonCounter = 0;
 									GameGUI.blackDragonCounter = 0;
 								}
 
 								//setting last tile matched
-								GameGUI.lastTileMatched = mytag2;
+								GameGUI.lastTileMatched = selectedTag;
 
                                 if (GamePlay.androidversion == AndroidVersion.none || GamePlay.androidversion == AndroidVersion.amazon)
                                 {
-                                    checkLastTileMatched(mytag2);
+                                    checkLastTileMatched(selectedTag);
                                 }
 
 								if (mytag.IndexOf ("dog") > 0) {
@@ -384,7 +384,7 @@ public class TilesScript : MonoBehaviour
 								Instantiate (GameGUI.gameGui.characterEffect, pos2, new Quaternion (0f, 180f, 0f, 0f));
 								
 								//setting last tile matched
-								GameGUI.lastTileMatched = mytag2;
+								GameGUI.lastTileMatched = selectedTag;
 
 								if (mytag.IndexOf ("horse") > 0) {
 									SoundEffect.Play (Sound.horse);
@@ -435,13 +435,13 @@ public class TilesScript : MonoBehaviour
 								Instantiate (GameGUI.gameGui.circleEffect, pos2, new Quaternion (0f, 180f, 0f, 0f));
 
 								//setting last tile matched
-								GameGUI.lastTileMatched = mytag2;
+								GameGUI.lastTileMatched = selectedTag;
 
 								SoundEffect.Play (Sound.othermatch);
 
                                 if (GamePlay.androidversion == AndroidVersion.none || GamePlay.androidversion == AndroidVersion.amazon)
                                 {
-                                    CheckCircleFlushAch(mytag2);
+                                    CheckCircleFlushAch(selectedTag);
                                 }
 							}
 						}
@@ -477,14 +477,14 @@ public class TilesScript : MonoBehaviour
 						// On a mismatch the old selection loses its highlight and this tile
 						// becomes the new selection, so a wrong pick never leaves nothing
 						// selected.
-						mytag2 = GameGUI.selectedtile.name.Substring (0, GameGUI.selectedtile.name.Length - 2);
+						selectedTag = GameGUI.selectedtile.name.Substring (0, GameGUI.selectedtile.name.Length - 2);
 
 						if (GameGUI.globalChapter < 6) {
-							mytag2 = GameGUI.selectedtile.name;
+							selectedTag = GameGUI.selectedtile.name;
 						}
 
 						if (GameGUI.globalChapter > 5) {
-							if (mytag2.IndexOf ("character") > 0) {
+							if (selectedTag.IndexOf ("character") > 0) {
 								GameGUI.selectedtile.GetComponent<Renderer> ().material.color = GameGUI.selectedtile.GetComponent<TilesScript> ().originalColor;
 							} else {
 								GameGUI.selectedtile.GetComponent<Renderer> ().material.color = Color.white;
